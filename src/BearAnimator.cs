@@ -21,6 +21,14 @@ IListener<StartBearInteractEvent>, IListener<EndBearInteractEvent>
 		EventAggregator.Register<StartBearInteractEvent>(this);
 		EventAggregator.Register<EndBearInteractEvent>(this);
 	}
+
+	void OnDestroy ()
+	{
+		EventAggregator.UnRegister<StartBearMoveEvent>(this);
+		EventAggregator.UnRegister<EndBearMoveEvent>(this);
+		EventAggregator.UnRegister<StartBearInteractEvent>(this);
+		EventAggregator.UnRegister<EndBearInteractEvent>(this);
+	}
 	
 	public void Handle(StartBearMoveEvent message) 
 	{

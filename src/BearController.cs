@@ -25,6 +25,12 @@ public class BearController : MonoBehaviour, IListener<StartNextRoutineStepEvent
 		EventAggregator.Register<RetryRoutineStepEvent>(this);
 	}
 
+	void OnDestroy ()
+	{
+		EventAggregator.UnRegister<StartNextRoutineStepEvent>(this);
+		EventAggregator.UnRegister<RetryRoutineStepEvent>(this);
+	}
+
 	void Update () 
 	{
 		if (CurrentState == BearState.Moving)

@@ -18,6 +18,14 @@ public class BearRoutineManager : MonoBehaviour, IListener<EndBearInteractEvent>
         EventAggregator.Register<RoomWasEmptyEvent>(this);
     }
 
+    void OnDestroy()
+    {
+        EventAggregator.UnRegister<StartRoutineEvent>(this);
+        EventAggregator.UnRegister<EndBearInteractEvent>(this);
+        EventAggregator.UnRegister<TryNextRoomObjectEvent>(this);
+        EventAggregator.UnRegister<RoomWasEmptyEvent>(this);
+    }
+
     /// <summary>
     /// Picks the step list for the current stage. Any stage other than Morning or Evening starts no
     /// step.

@@ -27,6 +27,13 @@ public class CameraController : MonoBehaviour, IListener<StartBearMoveEvent>, IL
 		EventAggregator.Register<EndBearMoveEvent>(this);
         EventAggregator.Register<RoutineStartedEvent>(this);
 	}
+
+	void OnDestroy ()
+	{
+		EventAggregator.UnRegister<StartBearMoveEvent>(this);
+		EventAggregator.UnRegister<EndBearMoveEvent>(this);
+		EventAggregator.UnRegister<RoutineStartedEvent>(this);
+	}
 	
 	// Update is called once per frame
 	void Update () 

@@ -59,6 +59,14 @@ public class DialogueManager : MonoBehaviour, IListener<StartBearInteractEvent>,
         EventAggregator.Register<RoutineEndedEvent>(this);
     }
 
+    void OnDestroy()
+    {
+        EventAggregator.UnRegister<StartBearInteractEvent>(this);
+        EventAggregator.UnRegister<EndBearInteractEvent>(this);
+        EventAggregator.UnRegister<RoomWasEmptyEvent>(this);
+        EventAggregator.UnRegister<RoutineEndedEvent>(this);
+    }
+
     void FireDialogue(Interactable target, string startOrEnd)
     {
         // An object named "Cereal" in state value 1 at the start of an interaction gives

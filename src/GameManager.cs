@@ -13,6 +13,10 @@ public class GameManager : MonoBehaviour, IListener<AdjustStatsEvent> {
         EventAggregator.Register<AdjustStatsEvent>(this);
     }
 
+    private void OnDestroy() {
+        EventAggregator.UnRegister<AdjustStatsEvent>(this);
+    }
+
     private void Update() {
         if (Input.GetKeyDown(KeyCode.Escape)) {
             Application.Quit();

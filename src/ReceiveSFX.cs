@@ -13,6 +13,10 @@ public class ReceiveSFX : MonoBehaviour, IListener<StartBearInteractEvent> {
         audio = GetComponent<AudioSource>();
         EventAggregator.Register<StartBearInteractEvent>(this);
 	}
+
+	void OnDestroy () {
+        EventAggregator.UnRegister<StartBearInteractEvent>(this);
+	}
 	
     public void Handle(StartBearInteractEvent message) {
         // Only objects in the On state with a clip assigned make a sound.

@@ -24,6 +24,10 @@ public class TutText : MonoBehaviour, IListener<RoutineEndedEvent> {
         text.gameObject.SetActive(true);
     }
 
+    void OnDestroy() {
+        EventAggregator.UnRegister<RoutineEndedEvent>(this);
+    }
+
     void Update() {
         if (Input.GetMouseButtonUp(0)) {
             // Stops the pending timers so they cannot later overwrite or hide what this click

@@ -26,8 +26,8 @@ namespace UnityEventAggregator
         }
 
         /// <summary>
-        /// Caches the type arguments of the first IListener&lt;&gt; interface found; any later
-        /// IListener&lt;&gt; interfaces on the same class are not registered through this path.
+        /// Caches the type arguments of every IListener&lt;&gt; interface of the class; none for a
+        /// class that implements none.
         /// </summary>
         private IEnumerable<Type> GetListenerTypes() {
             if (_typeCache != null) {
@@ -38,8 +38,8 @@ namespace UnityEventAggregator
                 .GetInterfaces()
                 .Where(x => x.IsGenericType)
                 .Where(x => x.GetGenericTypeDefinition() == typeof(IListener<>))
-                .Select(x => x.GetGenericArguments())
-                .First();
+                .SelectMany(x => x.GetGenericArguments())
+                .ToArray();
             _typeCache = types;
             return types;
         }
