@@ -41,7 +41,7 @@ public static class Program
         var words = line.Trim().Split(' ', 2);
         var rest = words.Length > 1 ? words[1].Trim() : "";
         var hold = rest.Split(' ');
-        float seconds;
+        int frames;
         if (words[0] == "click")
         {
             var target = GameObject.Find(rest);
@@ -65,15 +65,15 @@ public static class Program
             Input.KeysDown.Add(key);
             Frames(1);
         }
-        else if (words[0] == "hold" && hold.Length == 2 && (hold[0] == "Left" || hold[0] == "Right") && TryParse(hold[1], out seconds))
+        else if (words[0] == "hold" && hold.Length == 2 && (hold[0] == "Left" || hold[0] == "Right") && TryFrames(hold[1], out frames))
         {
             Input.Horizontal = hold[0] == "Left" ? -1 : 1;
-            Frames(seconds);
+            Frames(frames);
             Input.Horizontal = 0;
         }
-        else if (words[0] == "wait" && TryParse(rest, out seconds))
+        else if (words[0] == "wait" && TryFrames(rest, out frames))
         {
-            Frames(seconds);
+            Frames(frames);
         }
         else
         {
@@ -87,23 +87,23 @@ public static class Program
             + ", camera " + camera.transform.position + " size " + camera.orthographicSize.ToString(CultureInfo.InvariantCulture));
     }
 
-    static bool TryParse(string text, out float seconds)
+    /// <summary>
+    /// The number of frames in a time given in seconds.
+    /// </summary>
+    static bool TryFrames(string seconds, out int frames)
     {
-        return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && seconds >= 0;
-    }
-
-    static void Frames(float seconds)
-    {
-        for (int i = (int)Math.Round(seconds / FrameTime); i > 0 && !Application.HasQuit; i--)
-        {
-            EngineLoop.RunFrame(FrameTime);
-            Show();
-        }
+        bool parsed = float.TryParse(seconds, NumberStyles.Float, CultureInfo.InvariantCulture, out float time) && time >= 0;
+        frames = parsed ? (int)Math.Round(time / FrameTime) : 0;
+        return parsed;
     }
 
     static void Frames(int count)
     {
-        Frames(count * FrameTime);
+        for (int i = 0; i < count && !Application.HasQuit; i++)
+        {
+            EngineLoop.RunFrame(FrameTime);
+            Show();
+        }
     }
 
     /// <summary>
