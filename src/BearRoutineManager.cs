@@ -53,6 +53,15 @@ public class BearRoutineManager : MonoBehaviour, IListener<EndBearInteractEvent>
         {
             nextStep = currentSteps[CurrentStepIndex];
             Interactable interactOption = nextStep.Room.GetRoomObject();
+            // Once every object has been skipped, the step is used up and the room reports itself
+            // empty, which moves on to the next step.
+            if (interactOption == null)
+            {
+                CurrentStepIndex++;
+                CurrentStep = nextStep;
+                nextStep.Room.TryInteract();
+                return;
+            }
             // An object with any nonzero stat is skipped while it is Off: the room's index moves
             // past it and the same step is tried again. Objects with both stats at zero are used
             // in any state.

@@ -37,7 +37,7 @@ public class DialogueManager : MonoBehaviour, IListener<StartBearInteractEvent>,
         // dictionary. For a duplicate key, the first entry is kept.
         foreach (var s in d.AllDialogue)
         {
-            if (dialogue.ContainsKey(s.Key))
+            if (dialogue.ContainsKey(s.Key.ToLower()))
             {
                 Debug.Log("Dictionary already contains " + s.Key);
                 continue;

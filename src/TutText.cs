@@ -13,9 +13,10 @@ public class TutText : MonoBehaviour, IListener<RoutineEndedEvent> {
     /// acts on the current value.
     /// </summary>
     int step = 0;
+    private Coroutine introTimer;
 
     void Awake () {
-        StartCoroutine(UpdateText());
+        introTimer = StartCoroutine(UpdateText());
     }
 
     void Start() {
@@ -30,9 +31,9 @@ public class TutText : MonoBehaviour, IListener<RoutineEndedEvent> {
 
     void Update() {
         if (Input.GetMouseButtonUp(0)) {
-            // Stops the pending timers so they cannot later overwrite or hide what this click
-            // shows.
-            StopAllCoroutines();
+            // Stops the intro's pending timer so it cannot later overwrite or hide what this click
+            // shows. A pending ending still shows.
+            StopCoroutine(introTimer);
             if (step == 0) {
                 step = 1;
 
@@ -55,7 +56,7 @@ public class TutText : MonoBehaviour, IListener<RoutineEndedEvent> {
         step = 1;
 
         text.text = "Bear's going to start his routine, so I've only got a few moments to work my magic.\n\nClick any object to interact with it and change his routine.";
-        StartCoroutine(HideText());
+        introTimer = StartCoroutine(HideText());
     }
 
     IEnumerator HideText() {

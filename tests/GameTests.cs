@@ -140,7 +140,8 @@ public class GameTests
         Assert.Equal(Stage.MorningPlan, CurrentStage);
         Assert.StartsWith(Line("intro_start_0"), Tutorial.text);
 
-        Play("click Toast", "start", "wait 10.5", "start", "wait 15.5");
+        // A click while the ending waits to show does not cancel it.
+        Play("click Toast", "start", "wait 10.5", "start", "wait 10.5", "click Bear", "wait 5");
         Assert.Equal("2/0", Labels);
         Assert.StartsWith("I know I can win him over", Tutorial.text);
     }
@@ -223,6 +224,14 @@ public class GameTests
         Play("wait 4");
         Assert.Equal(new Vector3(12, 0, 0), BearAt);
         Assert.Equal(Line("cereal_start_0"), Bubble.text);
+
+        // A room whose objects are all Off and all have stats runs out before the bear goes there.
+        Program.Begin();
+        GameObject.Find("Cereal").GetComponent<Interactable>().Willingness = 1;
+        Play("click Cereal", "start", "wait 5.5");
+        Assert.Contains("Firing dialogue kitchen_end_0", output.ToString());
+        Assert.Equal(Stage.EveningPlan, CurrentStage);
+        Assert.Equal(new Vector3(0, 0, 0), BearAt);
     }
 
     class Ping

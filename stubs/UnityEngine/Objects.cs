@@ -162,26 +162,34 @@ namespace UnityEngine
         }
     }
 
+    public class Coroutine
+    {
+        internal IEnumerator Steps;
+        internal double ResumeAt;
+        internal int Frame;
+    }
+
     public class MonoBehaviour : Behaviour
     {
         internal bool Awoken, Started;
-        private readonly List<Routine> routines = new List<Routine>();
-
-        private class Routine
-        {
-            public IEnumerator Steps;
-            public double ResumeAt;
-            public int Frame;
-        }
+        private readonly List<Coroutine> routines = new List<Coroutine>();
 
         /// <summary>
         /// Runs the routine to its first yield now; the frame loop resumes it when its wait is over.
+        /// A destroyed script throws, as in the engine.
         /// </summary>
-        public void StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var started = new Routine { Steps = routine };
+            _ = gameObject;
+            var started = new Coroutine { Steps = routine };
             routines.Add(started);
             Resume(started);
+            return started;
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            routines.Remove(routine);
         }
 
         public void StopAllCoroutines()
@@ -203,7 +211,7 @@ namespace UnityEngine
             }
         }
 
-        private void Resume(Routine routine)
+        private void Resume(Coroutine routine)
         {
             routine.Frame = EngineLoop.Frame;
             bool more = false;
