@@ -108,7 +108,7 @@ public class BearRoutineManager : MonoBehaviour, IListener<EndBearInteractEvent>
         Stage prevStage = CurrentStage;
         // The stage moves on by its integer value, so the declared order of Stage sets the whole
         // sequence.
-        CurrentStage = (Stage)(((int)CurrentStage + 1));
+        CurrentStage = CurrentStage + 1;
         Debug.Log("Starting routine " + CurrentStage);
         if (CurrentStage == Stage.Morning || CurrentStage == Stage.Evening)
         {

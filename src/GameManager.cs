@@ -21,7 +21,7 @@ public class GameManager : MonoBehaviour, IListener<AdjustStatsEvent> {
         if (Input.GetKeyDown(KeyCode.Escape)) {
             Application.Quit();
         }
-        if ((Input.GetKeyDown(KeyCode.F1) || Input.GetKeyDown(KeyCode.R))) {
+        if (Input.GetKeyDown(KeyCode.F1) || Input.GetKeyDown(KeyCode.R)) {
             // Reloading build index 0 recreates this manager, so both stats restart from zero.
             SceneManager.LoadScene(0);
         }

@@ -67,7 +67,7 @@ public class Interactable : MonoBehaviour
 
 		// Only On counts as success. Any other state makes the routine manager retry the same room
 		// with its next object.
-		bool interactionSucceeded = State == InteractableState.On ? true : false;
+		bool interactionSucceeded = State == InteractableState.On;
         EndBearInteractEvent interaction = new EndBearInteractEvent(this, interactionSucceeded);
 		EventAggregator.SendMessage(interaction);
 	}
