@@ -10,7 +10,7 @@ public class BearController : MonoBehaviour, IListener<StartNextRoutineStepEvent
 	private float moveTime;
 	private float moveSpeed = 1f;
 	private float totalTime = 3f;
-    private int RoomObject;
+    private int interactionCount;
 	
     private Room currentRoom;
 	
@@ -95,6 +95,6 @@ public class BearController : MonoBehaviour, IListener<StartNextRoutineStepEvent
 	{
 		CurrentState = BearState.Interacting;	
 		currentRoom.TryInteract();
-        RoomObject++;
+        interactionCount++;
     }
 }

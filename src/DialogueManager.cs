@@ -25,7 +25,7 @@ public class DialogueManager : MonoBehaviour, IListener<StartBearInteractEvent>,
     /// <summary>
     /// The field initializer runs before Awake, so the table is filled by the time Awake copies it.
     /// </summary>
-    private DialogueHolder d = new DialogueHolder();
+    private DialogueHolder dialogueHolder = new DialogueHolder();
 
 
     void Awake()
@@ -35,16 +35,16 @@ public class DialogueManager : MonoBehaviour, IListener<StartBearInteractEvent>,
         game = FindObjectOfType<GameManager>();
         // Each entry goes both into the serialized AllDialogue list and into the lookup
         // dictionary. For a duplicate key, the first entry is kept.
-        foreach (var s in d.AllDialogue)
+        foreach (var line in dialogueHolder.AllDialogue)
         {
-            if (dialogue.ContainsKey(s.Key.ToLower()))
+            if (dialogue.ContainsKey(line.Key.ToLower()))
             {
-                Debug.Log("Dictionary already contains " + s.Key);
+                Debug.Log("Dictionary already contains " + line.Key);
                 continue;
             }
             else
             {
-                DialogueEntry entry = new DialogueEntry(s.Key, s.Value);
+                DialogueEntry entry = new DialogueEntry(line.Key, line.Value);
                 AllDialogue.Add(entry);
                 dialogue.Add(entry.Key, entry);
             }

@@ -3,9 +3,9 @@ using UnityEngine;
 public class RoutineEndedEvent
 {
     public Stage EndedStage;
-    public RoutineEndedEvent(Stage current)
+    public RoutineEndedEvent(Stage endedStage)
     {
-        EndedStage = current;
+        EndedStage = endedStage;
     }
 }
 

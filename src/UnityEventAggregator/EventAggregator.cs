@@ -17,9 +17,9 @@ namespace UnityEventAggregator
             {
                 return;
             }
-            foreach (var task in enumerable)
+            foreach (var item in enumerable)
             {
-                action(task);
+                action(item);
             }
         }
     }
